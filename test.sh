@@ -4,10 +4,8 @@ cd "$(dirname "$0")"
 url=$(./start.sh | tail -1)
 pass=0 fail=0
 field() { echo "$page" | grep -o "id=\"$1\" value=\"[^\"]*" | cut -d'"' -f4; }
-post() {
-  page=$(curl -s $url --data-urlencode __VIEWSTATE="$(field __VIEWSTATE)" \
-    --data-urlencode __EVENTVALIDATION="$(field __EVENTVALIDATION)" "$@" | tr -d '\r\n\t')
-}
+fetch() { page=$(curl -s $url "$@" | tr -d '\r\n\t'); }
+post() { fetch --data-urlencode __VIEWSTATE="$(field __VIEWSTATE)" --data-urlencode __EVENTVALIDATION="$(field __EVENTVALIDATION)" "$@"; }
 check() {
   name=$1; shift
   for pattern; do echo "$page" | grep -qF "$pattern" || { fail=$((fail+1)); echo "FAIL: $name: $pattern"; return; }; done
@@ -15,7 +13,7 @@ check() {
 }
 sql() { mysql pos_settelment_monitor -e "$1"; }
 
-page=$(curl -s $url | tr -d '\r\n\t')
+fetch
 check "opening lists the PTLF dates" '<option value="2026-12-01">2026-12-01</option><option value="2026-12-02">2026-12-02</option><option value="2026-12-03">2026-12-03</option></select>'
 
 post -d ddlDates=2026-12-02 -d btnExecute=Execute
@@ -26,7 +24,7 @@ post -d ddlDates=2026-12-01 -d __EVENTTARGET=Timer1
 check "a tick shows the selected date's percentage" 'id="lblProgressBar">75.00<'
 
 sql "delete from ptlf"
-page=$(curl -s $url | tr -d '\r\n\t')
+fetch
 post -d btnExecute=Execute
 check "no PTLF rows: empty list and percentage, no error" '<select name="ddlDates" id="ddlDates"></select>' '<span id="lblProgressBar"></span><span id="lblError"></span>'
 
