@@ -61,14 +61,13 @@ public partial class POS_POSMonitor : System.Web.UI.Page
         OracleDataAdapter da = new OracleDataAdapter(myCmd);
         DataSet ds = new DataSet();      
 
-        da.Fill(ds);
-        
-        ddlDates.DataSource = ds; 
-        ddlDates.DataBind();
-
-      
-
-        myDBCon.Close();
+        try
+        {
+            da.Fill(ds);
+            ddlDates.DataSource = ds;
+            ddlDates.DataBind();
+        }
+        finally { myDBCon.Close(); }
     }
 
     private void getStatus(string date,ref string percent)
@@ -90,9 +89,8 @@ public partial class POS_POSMonitor : System.Web.UI.Page
 
         myCmd.Parameters["p_date"].Value = date;
 
-        myCmd.ExecuteNonQuery();
-
-        myDBCon.Close();
+        try { myCmd.ExecuteNonQuery(); }
+        finally { myDBCon.Close(); }
 
         // Read after Close because output values stay on the parameter; a DBNull percent becomes
         // an empty label.
@@ -115,9 +113,8 @@ public partial class POS_POSMonitor : System.Web.UI.Page
         myCmd.CommandText = "pos_settelment_monitor.execute_next_pos";
 
 
-        myCmd.ExecuteNonQuery();
-
-        myDBCon.Close();
+        try { myCmd.ExecuteNonQuery(); }
+        finally { myDBCon.Close(); }
         
 
 
