@@ -30,7 +30,7 @@ check "no PTLF rows: empty list and percentage, no error" '<select name="ddlDate
 
 sql "drop table ptlf"
 ok=$page; for i in $(seq 9); do page=$ok; post -d __EVENTTARGET=Timer1; done
-page=$(mysql -Ne "select count(*)<5 from information_schema.processlist")
+page=$(sql "select count(*)<5 from information_schema.processlist")
 check "failed ticks close their connections" 1
 
 echo "$pass passed, $fail failed"
