@@ -28,11 +28,11 @@ public partial class POS_POSMonitor : System.Web.UI.Page
 
         // Execute must finish before getStatus so the percentage read back includes the step just
         // started.
-        Execute(ddlDates.SelectedValue.ToString(), ref errorStr);
+        Execute(ddlDates.SelectedValue, ref errorStr);
         lblError.Text = errorStr;
 
-        getStatus(ddlDates.SelectedValue.ToString(),ref percentStr);
-        lblProgressBar.Text = percentStr.ToString();
+        getStatus(ddlDates.SelectedValue,ref percentStr);
+        lblProgressBar.Text = percentStr;
 
         // Enabled only after a click; Timer1_Tick then keeps re-reading the percentage for the
         // selected date.
@@ -89,7 +89,10 @@ public partial class POS_POSMonitor : System.Web.UI.Page
 
         myCmd.Parameters["p_date"].Value = date;
 
-        try { myCmd.ExecuteNonQuery(); }
+        try
+        {
+            myCmd.ExecuteNonQuery();
+        }
         finally { myDBCon.Close(); }
 
         // Read after Close because output values stay on the parameter; a DBNull percent becomes
@@ -113,7 +116,10 @@ public partial class POS_POSMonitor : System.Web.UI.Page
         myCmd.CommandText = "pos_settelment_monitor.execute_next_pos";
 
 
-        try { myCmd.ExecuteNonQuery(); }
+        try
+        {
+            myCmd.ExecuteNonQuery();
+        }
         finally { myDBCon.Close(); }
         
 
@@ -126,7 +132,7 @@ public partial class POS_POSMonitor : System.Web.UI.Page
 
         // Uses the dropdown's current value, so changing the selection switches which date's
         // progress is polled.
-        getStatus(ddlDates.SelectedValue.ToString(), ref percentStr);
-        lblProgressBar.Text = percentStr.ToString();
+        getStatus(ddlDates.SelectedValue, ref percentStr);
+        lblProgressBar.Text = percentStr;
     }
 }
